@@ -21,10 +21,10 @@ namespace ReformatDocument
         {
 
             // Row 1 is taken as the header row, one header per used column; an empty header cell
-            // makes Value null and the ToString call throws.
+            // gives a null header, which is written back as an empty cell.
             for (int ExcelCol = 1; ExcelCol <= worksheet.Dimension.End.Column; ExcelCol++)
             {
-                headers.Add(worksheet.Cells[1, ExcelCol].Value.ToString());
+                headers.Add(worksheet.Cells[1, ExcelCol].Value?.ToString());
             }
 
             Headers = headers;
@@ -51,9 +51,9 @@ namespace ReformatDocument
                     for (int col = 0; col < headers.Count; col++)
                     {
 
-                        // Every cell in a data row must hold a value, since a blank cell returns
-                        // null and ToString throws.
-                        tempRow.Add(worksheet.Cells[RowCount, ColCount].Value.ToString());
+                        // A blank cell returns null, which is kept, so it is grouped and written
+                        // back as an empty cell.
+                        tempRow.Add(worksheet.Cells[RowCount, ColCount].Value?.ToString());
 
                         ColCount++;
 

@@ -40,7 +40,7 @@ namespace ReformatDocument
 
                     // The minute-level timestamp keeps sheet names distinct between runs, but two
                     // runs within the same minute produce the same name.
-                    ExcelWorksheet worksheet2 = package.Workbook.Worksheets.Add("Duplicates " + DateTime.Now.ToString("MM.dd.yy._hh.mm"));
+                    ExcelWorksheet worksheet2 = package.Workbook.Worksheets.Add("Duplicates " + DateTime.Now.ToString("MM.dd.yy._HH.mm"));
 
                     OrganizeSpreadsheet organizeSpreadsheet = new OrganizeSpreadsheet();
 

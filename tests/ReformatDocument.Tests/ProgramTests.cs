@@ -12,15 +12,16 @@ namespace ReformatDocument.Tests
     {
         static readonly string[][] SheetRows =
         {
-            new[] { "Name", "City", "Amount" },
-            new[] { "Ann", "Oslo", "10" },
-            new[] { "Bob", "Rome", "20" },
-            new[] { "Cid", "Oslo", "30" },
-            new[] { "Dee", "Lima", "40" },
-            new[] { "Eve", "Rome", "50" },
+            new[] { "Name", "City", "Amount", "" },
+            new[] { "Ann", "Oslo", "10", "" },
+            new[] { "Bob", "Rome", "", "late" },
+            new[] { "Cid", "Oslo", "30", "" },
+            new[] { "Dee", "", "40", "" },
+            new[] { "Eve", "Rome", "50", "" },
         };
 
-        // Writes Workbook.xlsx with Sheet1, as App.config names them, into a fresh folder.
+        // Writes Workbook.xlsx with Sheet1, as App.config names them, into a fresh folder; "" is
+        // left as a blank cell.
         static string MakeWorkbookFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "ReformatDocument.Tests." + Guid.NewGuid().ToString("N"));
@@ -33,7 +34,10 @@ namespace ReformatDocument.Tests
                 {
                     for (int col = 0; col < SheetRows[row].Length; col++)
                     {
-                        sheet.Cells[row + 1, col + 1].Value = SheetRows[row][col];
+                        if (SheetRows[row][col] != "")
+                        {
+                            sheet.Cells[row + 1, col + 1].Value = SheetRows[row][col];
+                        }
                     }
                 }
                 package.Save();
@@ -89,7 +93,7 @@ namespace ReformatDocument.Tests
                 Assert.Equal(SheetRows, ReadRows(package.Workbook.Worksheets["Sheet1"]));
 
                 ExcelWorksheet duplicates = package.Workbook.Worksheets.Single(sheet => sheet.Name.StartsWith("Duplicates "));
-                string[] blank = { "", "", "" };
+                string[] blank = { "", "", "", "" };
                 string[][] expected =
                 {
                     SheetRows[0],
