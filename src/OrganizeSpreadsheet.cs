@@ -29,7 +29,7 @@ namespace ReformatDocument
             this.fullDataInputList = dataInput.DataRows;
         }
 
-        public void OrganizeColumnByAlpha(string column, ExcelWorksheet worksheet2)
+        public void OrganizeColumnByAlpha(string column, ExcelWorksheet duplicatesWorksheet)
         {
             HelperMethods helperMethods = new HelperMethods();
 
@@ -49,7 +49,7 @@ namespace ReformatDocument
             for (int col = 0; col < headers.Count; col++)
             {
 
-                worksheet2.Cells[RowCount, ColCount].Value = headers[col];
+                duplicatesWorksheet.Cells[RowCount, ColCount].Value = headers[col];
 
                 ColCount++;
 
@@ -87,7 +87,7 @@ namespace ReformatDocument
 
                     for (int col = 0; col < data.Count; col++)
                     {
-                        worksheet2.Cells[RowCount, ColCount].Value = data[col];
+                        duplicatesWorksheet.Cells[RowCount, ColCount].Value = data[col];
 
 
                         ColCount++;

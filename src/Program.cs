@@ -40,13 +40,13 @@ namespace ReformatDocument
 
                     // The minute-level timestamp keeps sheet names distinct between runs, but two
                     // runs within the same minute produce the same name.
-                    ExcelWorksheet worksheet2 = package.Workbook.Worksheets.Add("Duplicates " + DateTime.Now.ToString("MM.dd.yy._HH.mm"));
+                    ExcelWorksheet duplicatesWorksheet = package.Workbook.Worksheets.Add("Duplicates " + DateTime.Now.ToString("MM.dd.yy._HH.mm"));
 
                     OrganizeSpreadsheet organizeSpreadsheet = new OrganizeSpreadsheet();
 
                     organizeSpreadsheet.CreateDataInputList(fileInfo, worksheet);
 
-                    organizeSpreadsheet.OrganizeColumnByAlpha(args[0], worksheet2);
+                    organizeSpreadsheet.OrganizeColumnByAlpha(args[0], duplicatesWorksheet);
 
                     package.Save();
 
