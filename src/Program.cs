@@ -36,7 +36,6 @@ namespace ReformatDocument
                 {
 
                     ExcelWorksheet worksheet = package.Workbook.Worksheets[ConfigurationManager.AppSettings["Worksheet"]];
-                    HelperMethods helperMethods = new HelperMethods();
 
                     // The minute-level timestamp keeps sheet names distinct between runs, but two
                     // runs within the same minute produce the same name.
